@@ -33,14 +33,15 @@ public class WaterAnimator : MonoBehaviour {
 
         if (currentFrame == waterFrames.Length-1)
         {
-            currentFrame = 0;
+            // Wraps to just before frame 0, so the step below shows frame 0 next.
+            currentFrame = -1;
         }
 
         if (currentFrame != waterFrames.Length - 1)
         {
             waterFrames[currentFrame + 1].SetActive(true);
             currentFrame += 1;
-            // The timer restarts only when a frame actually advances.
+            // The timer restarts with every frame shown, the wrap to frame 0 included.
             lastFrameChange = Time.time;
         }
     }

@@ -67,7 +67,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        bool isActive = true;
         // held by the host outside the scene (a prefab or a resource)
         internal bool held;
         // kept across scene loads (DontDestroyOnLoad)
@@ -88,11 +88,12 @@ namespace UnityEngine
         {
             name = original.name;
             tag = original.tag;
-            activeSelf = original.activeSelf;
+            isActive = original.isActive;
             Host.objects.Add(this);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
+        public bool activeSelf { get { return isActive; } }
         public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy
         {
@@ -102,8 +103,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (activeSelf == value) return;
-            activeSelf = value;
+            if (isActive == value) return;
+            isActive = value;
             if (value && activeInHierarchy) Host.Wake(this);
         }
 
