@@ -148,7 +148,7 @@ public class Level
     {
         GameObject tower = Host.Hold(Make(typeof(T).Name, null, typeof(Collider), typeof(Rigidbody), typeof(LineRenderer), typeof(T), typeof(ConfirmPlacementScript), typeof(GridSnapper), typeof(AudioSource)));
         tower.GetComponent<GridSnapper>().enabled = false;
-        Make("spawnPoint", tower).transform.position = new Vector3(0, 1, 0);
+        Make("spawnPoint", tower);
         Make("Light", tower, typeof(Light));
         T combat = tower.GetComponent<T>();
         combat.towerID = id;
