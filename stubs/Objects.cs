@@ -186,8 +186,8 @@ namespace UnityEngine
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
-        public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Vector3 localPosition;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         // children are placed by their parent's position and rotation; scale is not passed on
