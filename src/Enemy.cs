@@ -26,16 +26,11 @@ public class Enemy : MonoBehaviour
     void Start()
     {
         creationTime = Time.time;
-        distance = 0f;
         pathLength = iTween.PathLength(enemyPath);
     }
 
     void Update()
     {
-        if (isDead)
-        {
-            return;
-        }
         if (health <= 0)
         {
             Die();

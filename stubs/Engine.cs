@@ -51,9 +51,11 @@ namespace UnityEngine
                 return null;
             }
         }
+        // world units per pixel at distance 1 in front of the camera
+        internal float PixelScale { get { return (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2) / (Screen.height / 2f); } }
         public Ray ScreenPointToRay(Vector3 p)
         {
-            float half = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2) / (Screen.height / 2f);
+            float half = PixelScale;
             var local = new Vector3((p.x - Screen.width / 2f) * half, (p.y - Screen.height / 2f) * half, 1);
             return new Ray(transform.position, transform.rotation * local);
         }

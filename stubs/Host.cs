@@ -96,7 +96,7 @@ namespace UnityEngine
         {
             Camera cam = Camera.main;
             Vector3 local = Quaternion.Inverse(cam.transform.rotation) * (world - cam.transform.position);
-            float half = (float)Math.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2) / (Screen.height / 2f);
+            float half = cam.PixelScale;
             return new Vector3(local.x / local.z / half + Screen.width / 2f, local.y / local.z / half + Screen.height / 2f, 0);
         }
 
