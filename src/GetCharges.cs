@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows how many charges the player has.
+/// Shows how many charges the player has, each time it is shown.
 /// </summary>
 public class GetCharges : MonoBehaviour
 {
-    void Start()
+    void OnEnable()
     {
         UpdateText();
     }

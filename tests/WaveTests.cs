@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // jobs 9, 10, 13 and 14: waves, the boss, the win and the revive
@@ -96,30 +97,29 @@ public class WaveTests : SceneTest
     }
 
     [Fact]
-    public void ReviveSpendsAChargeForHalfTheHealth()
+    public void ReviveSpendsAChargeThenAsksForAnAdThatGivesTwo()
     {
         Begin();
+        GameController.control.charges = 1;
+        Text charges = level.chargesText.GetComponent<Text>();
         gui.health = 0;
         Frames(1);
         Assert.True(gui.endgame.activeSelf);
+        Assert.Equal("1", charges.text);
         Assert.Equal("Use\nCharge", level.revive.buttonText.text);
 
         level.revive.UseButton();
-        Assert.Equal(1, GameController.control.charges);
+        Assert.Equal(0, GameController.control.charges);
         Assert.Equal(10f, gui.health);
         Assert.False(gui.endgame.activeSelf);
         Assert.False(PauseScript.isGameOver);
         Frames(1);
         Assert.False(gui.endgame.activeSelf);
-    }
 
-    [Fact]
-    public void ReviveWithoutChargesAsksForAnAdThatGivesTwo()
-    {
-        Begin();
-        GameController.control.charges = 0;
+        // lost again: the menu shows the charge count of now
         gui.health = 0;
-        Frames(2);
+        Frames(1);
+        Assert.Equal("0", charges.text);
         Assert.Equal("Get\ncharges", level.revive.buttonText.text);
 
         // no ad ready: nothing changes
@@ -130,7 +130,7 @@ public class WaveTests : SceneTest
         Host.LoadAd("rewardedVideo", UnityEngine.Advertisements.ShowResult.Finished);
         level.revive.UseButton();
         Assert.Equal(2, GameController.control.charges);
-        Assert.Equal("2", level.chargesText.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("2", charges.text);
         Assert.Equal("Use\nCharge", level.revive.buttonText.text);
         Assert.True(gui.endgame.activeSelf);
     }
