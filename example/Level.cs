@@ -9,6 +9,7 @@ public class Level
 {
     public const string PathName = "EnemyPath";
     public Camera camera;
+    public CameraPan cameraPan;
     public GameObject floor, teslaTower, startComponents;
     public GUIScript gui;
     public towerInterfaceManager towerInterface;
@@ -29,13 +30,15 @@ public class Level
     {
         Host.NewScene(false);
 
-        camera = Make("Main Camera", null, typeof(Camera), typeof(VignetteAndChromaticAberration), typeof(CameraPan), typeof(CameraChake), typeof(CameraDistort)).GetComponent<Camera>();
+        // the rig pans level with the ground; the main camera below it looks down
+        cameraPan = Make("CameraRig", null, typeof(CameraPan)).GetComponent<CameraPan>();
+        camera = Make("Main Camera", cameraPan.gameObject, typeof(Camera), typeof(VignetteAndChromaticAberration), typeof(CameraChake), typeof(CameraDistort)).GetComponent<Camera>();
         camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 30, -12);
         camera.transform.rotation = Quaternion.Euler(65, 0, 0);
-        CameraPan pan = camera.GetComponent<CameraPan>();
-        pan.xMoveDelta = 1;
-        pan.yMoveDelta = 1;
+        cameraPan.transform.position = new Vector3(0, 30, -12);
+        cameraPan.speed = 1;
+        cameraPan.xMoveDelta = 1;
+        cameraPan.yMoveDelta = 1;
         float[,] corners = { { -20, -20 }, { 20, -20 }, { -20, 20 }, { 20, 20 } };
         for (int i = 0; i < 4; i++)
         {
@@ -95,7 +98,7 @@ public class Level
         pool.pooledAmount = 20;
         Host.Hold(Make("MoveToPoint", null), "MoveToPoint");
 
-        towers = new[] { Tower<TowerStraight>(0), Tower<TowerDiagonal>(1), Tower<TowerTracking>(2), Tower<TowerSlow>(3) };
+        towers = new[] { Tower<TowerStraight>(0), Tower<TowerDiagonal>(1), Tower<TowerTracking>(2), Tower<TowerSlow>(3), Tower<TowerSlow>(4), Tower<TowerTracking>(5) };
 
         GameObject canvas = Make("Canvas", null);
         gui = Make("GUI", canvas, typeof(GUIScript)).GetComponent<GUIScript>();

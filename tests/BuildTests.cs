@@ -108,6 +108,25 @@ public class BuildTests : SceneTest
     }
 
     [Fact]
+    public void UnlockedFifthAndSixthTowersAreBoughtPlacedAndConfirmed()
+    {
+        Begin();
+        gui.UnlockedTowers[4] = gui.UnlockedTowers[5] = true;
+        GUIScript.energy = 550;
+        gui.dropBuild();
+        Assert.True(gui.buttons[5].activeSelf);
+
+        for (int id = 4; id < 6; id++)
+        {
+            GameObject tower = PlaceTower(id, new Vector3(2 * id, 0, 3));
+            Assert.Equal(id, tower.GetComponent<CombatTower>().towerID);
+            Assert.Equal(1, tower.GetComponent<CombatTower>().state);
+            Assert.Equal(0, GUIScript.state);
+        }
+        Assert.Equal(0, GUIScript.energy);
+    }
+
+    [Fact]
     public void GridSnapperKeepsAPlacedTowerOnTheGrid()
     {
         Begin();

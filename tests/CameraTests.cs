@@ -6,45 +6,47 @@ using Xunit;
 public class CameraTests : SceneTest
 {
     Transform cam { get { return level.camera.transform; } }
+    // CameraPan moves the untilted rig that holds the camera
+    Transform rig { get { return level.cameraPan.transform; } }
 
     [Fact]
     public void PanLimitsComeFromHiddenBoundaryMarkers()
     {
         Begin();
-        CameraPan pan = level.camera.GetComponent<CameraPan>();
+        CameraPan pan = level.cameraPan;
         Assert.Equal(new[] { -20f, 20f, -20f, 20f }, new[] { pan.xmin, pan.xmax, pan.zmin, pan.zmax });
         Assert.All(Object.FindObjectsOfType<CameraBoundary>(), b => Assert.False(b.GetComponent<MeshRenderer>().enabled));
     }
 
     [Fact]
-    public void AMouseDragMovesTheCameraAgainstItInsideTheLimits()
+    public void AMouseDragMovesTheCameraAgainstItInsideTheLimitsAtItsHeight()
     {
         Begin();
         Host.MoveMouse(640, 360);
         Frames(1);
-        float x = cam.position.x;
+        Vector3 start = cam.position;
         Host.Press();
-        Host.MoveMouse(660, 360);
+        Host.MoveMouse(660, 380);
         Frames(1);
-        Assert.Equal(x - 4, cam.position.x, 3);
-        Host.MoveMouse(1000, 360);
+        Assert.Equal(start + new Vector3(-4, 0, -4), cam.position);
+        Host.MoveMouse(1000, 700);
         Frames(1);
-        Assert.Equal(-20f, cam.position.x);
+        Assert.Equal(new Vector3(-20, 30, -20), rig.position);
+        Assert.Equal(start.y, cam.position.y);
         Host.Release();
-        Host.MoveMouse(200, 360);
+        Host.MoveMouse(200, 100);
         Frames(1);
-        Assert.Equal(-20f, cam.position.x);
+        Assert.Equal(new Vector3(-20, 30, -20), rig.position);
     }
 
     [Fact]
-    public void AOneFingerDragMovesTheCamera()
+    public void AOneFingerDragMovesTheCameraAtTheSceneSpeed()
     {
         Begin();
-        level.camera.GetComponent<CameraPan>().speed = 1;
-        float x = cam.position.x;
-        Host.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-50, 0) });
+        Vector3 start = cam.position;
+        Host.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-50, 50) });
         Frames(1);
-        Assert.Equal(x + 1, cam.position.x, 3);
+        Assert.Equal(start + new Vector3(1, 0, -1), cam.position);
     }
 
     [Fact]
@@ -88,11 +90,11 @@ public class CameraTests : SceneTest
         glider.transform.position = new Vector3(5, 10, 5);
         glider.speed = 10;
         Frames(1);
-        Assert.Equal(new Vector3(5, 10, 5), cam.position);
-        cam.position = new Vector3(5, 10, 0);
+        Assert.Equal(new Vector3(5, 10, 5), rig.position);
+        rig.position = new Vector3(5, 10, 0);
         Frames(10);
         Assert.Equal(new Vector3(5, 10, 3), glider.transform.position);
         Frames(20);
-        Assert.Equal(cam.position, glider.transform.position);
+        Assert.Equal(rig.position, glider.transform.position);
     }
 }

@@ -56,7 +56,7 @@ public class ProgressTests : SceneTest
         Frames(1);
 
         Assert.Contains("\"level\":3", File.ReadAllText(SaveFile));
-        Assert.Equal(3, level.camera.GetComponent<CameraPan>().speed);
+        Assert.Equal(3, level.cameraPan.speed);
         // tower 2 averages 75.5, tower 3 exactly 75, tower 4 had its video watched
         Assert.Equal(new[] { true, true, false, true, false, false }, gui.UnlockedTowers);
 
