@@ -1,6 +1,5 @@
 // The host's part of a scene: builds one level as the engine's scene file would hold it, on the
 // stand-in in stubs/. The start (Program.cs) and the tests play it.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
