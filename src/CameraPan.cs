@@ -68,14 +68,14 @@ public class CameraPan : MonoBehaviour
         Touch[] theTouches = Input.touches;
 
         // Any touch count other than one falls through to the mouse branch. The touch branch casts
-        // its ray from mousePos, not from the touch point.
+        // its ray from the touch point.
         if (theTouches.Length == 1)//has to be touching for this to work
         {
             //if the touch is a finger move
             if (theTouches[0].phase == TouchPhase.Moved)
             {
                 //check raycast
-                mouseRay = Camera.main.ScreenPointToRay(mousePos);
+                mouseRay = Camera.main.ScreenPointToRay(theTouches[0].position);
 
                  //terrain collider
                 if (Physics.Raycast(mouseRay.origin, mouseRay.direction, out hitInfo) && hitInfo.collider.tag != "GUI")

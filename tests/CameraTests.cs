@@ -44,7 +44,16 @@ public class CameraTests : SceneTest
     {
         Begin();
         Vector3 start = cam.position;
-        Host.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-50, 50) });
+        Host.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(640, 360), deltaPosition = new Vector2(-50, 50) });
+        Frames(1);
+        Assert.Equal(start + new Vector3(1, 0, -1), cam.position);
+
+        // a drag that starts on a GUI element, away from the screen's centre, leaves the camera
+        GameObject panel = Level.Make("Panel", null, typeof(Collider));
+        panel.tag = "GUI";
+        panel.transform.position = new Vector3(10, 0, 5);
+        Vector3 onPanel = Host.ScreenPoint(panel.transform.position);
+        Host.SetTouches(new Touch { phase = TouchPhase.Moved, position = onPanel, deltaPosition = new Vector2(-50, 50) });
         Frames(1);
         Assert.Equal(start + new Vector3(1, 0, -1), cam.position);
     }
