@@ -18,6 +18,8 @@ public static class Program
 
         Level level = new Level();
         Host.Begin();
+        // the second frame takes back the camera's first shake
+        Host.Frame(Step);
         Host.Frame(Step);
 
         // open the build menu, buy the tracking tower and click the floor beside the path

@@ -4,6 +4,7 @@ public class CameraChake : MonoBehaviour {
 	public float shakeTime;
 
 	public float shake =.1f;
+	Vector3 offset;
 	// Use this for initialization
 	void Start () {
 	
@@ -12,11 +13,15 @@ public class CameraChake : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Each frame adds a fresh random offset to the current position while shakeTime is
-		// non-negative. No shaking happens once the game is over.
+		// Each frame takes back the last frame's offset and adds a fresh random one while shakeTime
+		// is non-negative, so the camera comes back to its place. No shaking happens once the game
+		// is over.
+		transform.position -= offset;
+		offset = new Vector3(0, 0, 0);
 		if(shakeTime >=0 && PauseScript.isGameOver==false)
 		{
 			Vector2 shakePosition= Random.insideUnitCircle *shake;
+			offset = shakePosition;
 			transform.position = new Vector3(
 				transform.position.x + shakePosition.x, 
 				transform.position.y + shakePosition.y, 

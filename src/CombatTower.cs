@@ -488,6 +488,7 @@ public class CombatTower : Tower
                 // least as long, or RemoveAt throws.
                 allEnemies.RemoveAt(i);
                 EnemyDistances.RemoveAt(i);
+                i--;
             }
         }
 
@@ -499,6 +500,7 @@ public class CombatTower : Tower
                 // Only destroyed entries are removed; enemies flagged dead but not destroyed stay
                 // in the list.
                 inRangeEnemies.RemoveAt(i);
+                i--;
             }
         }
     }

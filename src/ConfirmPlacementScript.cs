@@ -52,9 +52,8 @@ public class ConfirmPlacementScript : MonoBehaviour {
         MoveToPoint.transform.position = this.transform.position;
 
 
-        // The step is fixed from the first frame's deltaTime and the moveSpeed of 15 set above.
-        // For example, a deltaTime of 0.02 gives 0.3 units per frame, whatever the frame rate
-        // later.
+        // The step is the frame's deltaTime times the moveSpeed of 15 set above, taken again each
+        // frame. For example, a deltaTime of 0.02 gives 0.3 units that frame.
         t = Time.deltaTime * moveSpeed;
 
         //downcast to tower
@@ -126,6 +125,7 @@ public class ConfirmPlacementScript : MonoBehaviour {
             if (Mathf.Abs(this.gameObject.transform.position.y - MoveToPoint.transform.position.y) < 0.09f)
             {
                 //move towards it
+                t = Time.deltaTime * moveSpeed;
                 this.transform.position =
                 Vector3.MoveTowards(this.transform.position, MoveToPoint.transform.position,t);
             }
@@ -141,8 +141,9 @@ public class ConfirmPlacementScript : MonoBehaviour {
             {
                 Destroy(directionCubes);
             }
-            // Once state reaches 1, the direction cubes and this component are removed, and the
-            // tower stops following input.
+            // Once state reaches 1, the direction cubes, the move target and this component are
+            // removed, and the tower stops following input.
+            Destroy(MoveToPoint);
             Destroy(this);
         }
 	}

@@ -75,6 +75,6 @@ public class Critter : MonoBehaviour {
         Vector3 rotate = lookPos * 1000; 
 
         //apply!
-        critter.transform.LookAt(rotate);
+        critter.transform.LookAt(critter.transform.position + rotate);
 	}
 }

@@ -311,7 +311,7 @@ public class GUIScript:MonoBehaviour {
             }
             else if(isTutorial){
                 if (i == 0 || i == 1 || i == 2){
-                    buttons[i].SetActive(true);
+                    buttons[i].SetActive(menuOut);
                 }
             }
             

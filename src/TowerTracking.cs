@@ -33,15 +33,14 @@ public class TowerTracking : CombatTower
         //If there are enemies in range, target the one with the lowest health
         if (inRangeEnemies.Count > 0)
         {
-            // 1000 acts as the ceiling; enemies with health at or above 1000 are never chosen.
+            // 1000 acts as the ceiling; if no enemy is below it, the first enemy is the target.
             lowestHealth = 1000f;
+            target = 0;
             for(int i =0; i < inRangeEnemies.Count; i++)
             {
                 // Strict less-than keeps the first enemy when health is tied.
                 if(inRangeEnemies[i].getHealth()<lowestHealth)
                 {
-                    // target is a field, so if no enemy is below the ceiling it keeps the previous
-                    // frame's index, which may be out of range after the list shrinks.
                     target = i;
                     lowestHealth = inRangeEnemies[i].getHealth();
                 }

@@ -70,7 +70,7 @@ public class towerInterfaceManager : MonoBehaviour
 		}
 		else if(GUIScript.state == 3 && !isMenuOut && selectedTowerTransform != null){
 			//Handles LineRenderer color changes which were in Update somewhere else before
-			if(GUIScript.selectedTower == 4 || GUIScript.selectedTower == 3){
+			if(selectedTowerTransform.GetComponent<CombatTower>().towerID == 4 || selectedTowerTransform.GetComponent<CombatTower>().towerID == 3){
 				// Tower types 3 and 4 use red and all others blue. This is the tower's normal
 				// colour, restored when it is deselected.
 				tempColor = new Color32(255,0,0,255);
@@ -141,7 +141,7 @@ public class towerInterfaceManager : MonoBehaviour
 			else if(hitInfo.collider.tag != "Button" && hasSelectedTower){
 
 				//Handles LineRenderer color changes which were in Update somewhere else before
-				if(GUIScript.selectedTower == 4 || GUIScript.selectedTower == 3){
+				if(selectedTowerTransform.GetComponent<CombatTower>().towerID == 4 || selectedTowerTransform.GetComponent<CombatTower>().towerID == 3){
 					tempColor = new Color32(255,0,0,255);
 					lineColor = new Color32(255,0,0,255);
 				}

@@ -32,11 +32,11 @@ public abstract class SceneTest : IDisposable
         Directory.Delete(dataPath, true);
     }
 
-    /// <summary>wakes the scene and runs its first frame</summary>
+    /// <summary>wakes the scene and runs its first frame, then one more that takes back the camera's first shake</summary>
     protected static void Begin()
     {
         Host.Begin();
-        Frames(1);
+        Frames(2);
     }
 
     protected static void Frames(int count)

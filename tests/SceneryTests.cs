@@ -90,7 +90,7 @@ public class SceneryTests : SceneTest
     {
         Critter forward = MakeCritter(false), backward = MakeCritter(true);
         Begin();
-        Frames(49);
+        Frames(48);
         Assert.Equal(new Vector3(5, 0, 0), forward.transform.GetChild(0).position);
         Assert.Equal(new Vector3(5, 0, 0), backward.transform.GetChild(0).position);
         Assert.Equal(new Vector3(1, 0, 0), forward.transform.GetChild(0).forward);
