@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// jobs 4 to 8 and 12: the build menu, buying, placing, a placed tower, the start of play, the HUD
+// the build menu, buying, placing, a placed tower, the start of play, the HUD
 public class BuildTests : SceneTest
 {
     static readonly Vector3 Spot = new Vector3(-2, 0, 3);
@@ -99,7 +99,7 @@ public class BuildTests : SceneTest
         Assert.Equal(0, GUIScript.state);
         Assert.True(GUIScript.hasPlacedATower);
 
-        // job 8: the first confirmed tower starts the waves
+        // the first confirmed tower starts the waves
         Assert.True(gui.gameStarted);
         Assert.False(level.startComponents.activeSelf);
         Assert.True(gui.siren.isPlaying);

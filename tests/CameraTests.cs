@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-// job 16: the camera
+// the camera
 public class CameraTests : SceneTest
 {
     Transform cam { get { return level.camera.transform; } }

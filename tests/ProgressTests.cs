@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-// jobs 1 to 3: progress, level select and the unlock screen
+// progress, level select and the unlock screen
 public class ProgressTests : SceneTest
 {
     GameController control { get { return GameController.control; } }

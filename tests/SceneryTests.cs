@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// job 17: scenery
+// scenery
 public class SceneryTests : SceneTest
 {
     GameObject[] FramesUnder(GameObject parent, int count)

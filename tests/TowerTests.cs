@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// job 11: towers fight; job 18: TowerManager
+// towers fight; TowerManager
 public class TowerTests : SceneTest
 {
     static readonly Vector3 Spot = new Vector3(-2, 0, 3);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// job 15: the tutorial
+// the tutorial
 public class TutorialTests : SceneTest
 {
     TutorialRunner runner;

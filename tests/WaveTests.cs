@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// jobs 9, 10, 13 and 14: waves, the boss, the win and the revive
+// waves, the boss, the win and the revive
 public class WaveTests : SceneTest
 {
     // a tower far from the tesla tower, too weak to reach the path
