@@ -150,7 +150,7 @@ public class BossSpawner : MonoBehaviour
                 if (numberOfTypeOneBosses > 0)
                 {
                     //Instantiates a game object of type one enemy prefab.
-                    GameObject typeOneBoss = (GameObject)Instantiate(typeOneBossPrefab, transform.position, Quaternion.identity);
+                    GameObject typeOneBoss = Instantiate(typeOneBossPrefab, transform.position, Quaternion.identity);
 
                     //Make the type one enemy a child of the enemy spawner so that we may later check if the spawner
                     //has any enemy children left in it.
@@ -172,7 +172,7 @@ public class BossSpawner : MonoBehaviour
                 if (numberOfTypeTwoBosses > 0)
                 {
                    
-                    GameObject typeTwoBoss = (GameObject)Instantiate(typeTwoBossPrefab, transform.position, Quaternion.identity);
+                    GameObject typeTwoBoss = Instantiate(typeTwoBossPrefab, transform.position, Quaternion.identity);
 
                     // Parenting is what lets the childCount test in Update see living bosses. A
                     // boss leaves that tally only when it stops being a child of this spawner.

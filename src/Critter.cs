@@ -24,7 +24,7 @@ public class Critter : MonoBehaviour {
         // The length turns distance travelled into a 0..1 path fraction; for example, 5 along a
         // path of length 20 gives 0.25.
         pathLength = iTween.PathLength(critterPath);
-        critter = (GameObject)Instantiate(critterPrefab, this.transform.position, Quaternion.identity);
+        critter = Instantiate(critterPrefab, this.transform.position, Quaternion.identity);
         critter.transform.SetParent(this.transform);
 
         //if we want the critter to move in reverse

@@ -148,7 +148,7 @@ public class EnemySpawnManager : MonoBehaviour
 		{
 			case 1:
 				if(numberOfTypeOneEnemies > 0){
-				var unit = Instantiate(typeOneEnemyPrefab, transform.position, Quaternion.identity) as GameObject;
+				var unit = Instantiate(typeOneEnemyPrefab, transform.position, Quaternion.identity);
                 // Parenting to the manager is what lets the childCount checks count live enemies.
                 unit.transform.parent = this.gameObject.transform;
                 SetDeployedEnemyStats(unit, enemyOneHealth, enemyOneMoveSpeed, enemyOneAttackPower, enemyOnePathName, enemyOneEnergyValue);
@@ -157,7 +157,7 @@ public class EnemySpawnManager : MonoBehaviour
 				break;
 			case 2:
 				if(numberOfTypeTwoEnemies > 0){
-				var unit2  = Instantiate (typeTwoEnemyPrefab, transform.position, Quaternion.identity) as GameObject;
+				var unit2  = Instantiate (typeTwoEnemyPrefab, transform.position, Quaternion.identity);
 				unit2.transform.parent = this.gameObject.transform;
                 SetDeployedEnemyStats(unit2, enemyTwoHealth, enemyTwoMoveSpeed, enemyTwoAttackPower, enemyTwoPathName, enemyTwoEnergyValue);
                 numberOfTypeTwoEnemies--;
@@ -165,7 +165,7 @@ public class EnemySpawnManager : MonoBehaviour
 				break;
 			case 3:
 				if(numberOfTypeThreeEnemies > 0){
-				var unit3  = Instantiate (typeThreeEnemyPrefab, transform.position, Quaternion.identity) as GameObject;
+				var unit3  = Instantiate (typeThreeEnemyPrefab, transform.position, Quaternion.identity);
 				unit3.transform.parent = this.gameObject.transform;
                 SetDeployedEnemyStats(unit3, enemyThreeHealth, enemyThreeMoveSpeed, enemyThreeAttackPower, enemyThreePathName, enemyThreeEnergyValue);
                 numberOfTypeThreeEnemies--;
@@ -173,7 +173,7 @@ public class EnemySpawnManager : MonoBehaviour
 				break;
 			case 4:
 				if(numberOfTypeFourEnemies > 0){
-				var unit4 =Instantiate (typeFourEnemyPrefab, transform.position, Quaternion.identity) as GameObject;
+				var unit4 =Instantiate (typeFourEnemyPrefab, transform.position, Quaternion.identity);
 				unit4.transform.parent = this.gameObject.transform;
                 SetDeployedEnemyStats(unit4, enemyFourHealth, enemyFourMoveSpeed, enemyFourAttackPower, enemyFourPathName, enemyFourEnergyValue);
                 numberOfTypeFourEnemies--;
@@ -181,7 +181,7 @@ public class EnemySpawnManager : MonoBehaviour
 				break;
             case 5:
                 if (numberOfTypeFiveEnemies > 0){
-                    var unit5 = Instantiate(typeFiveEnemyPrefab, transform.position, Quaternion.identity) as GameObject;
+                    var unit5 = Instantiate(typeFiveEnemyPrefab, transform.position, Quaternion.identity);
                     unit5.transform.parent = this.gameObject.transform;
                     SetDeployedEnemyStats(unit5, enemyFiveHealth, enemyFiveMoveSpeed, enemyFiveAttackPower, enemyFivePathName, enemyFiveEnergyValue);
                     numberOfTypeFiveEnemies--;

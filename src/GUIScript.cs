@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class GUIScript:MonoBehaviour {
 
     // these arrays will help us keep track of our currently selected towers
-    public UnityEngine.GameObject[] availableTowers;
+    public GameObject[] availableTowers;
     private GameObject myTower;
     // this is an array of all the ACTUAL towers in the world
     // will help us keep track of how much damage each tower has done, how many enemies each tower has killed, etc
@@ -211,7 +211,7 @@ public class GUIScript:MonoBehaviour {
                     // spawn location tells us where we should build our tower
                     spawnLocation.position = rayThroughMouse.GetPoint(distanceToFloor);
                     // builds the tower and starts pointing to it
-                    towerBought = Instantiate(availableTowers[selectedTower], spawnLocation.position, availableTowers[selectedTower].gameObject.transform.rotation) as GameObject;
+                    towerBought = Instantiate(availableTowers[selectedTower], spawnLocation.position, availableTowers[selectedTower].gameObject.transform.rotation);
                     // selects the tower by changing colors - highlighted
                     if (towerBought.gameObject.GetComponentInChildren<Light>() != null)
                     {

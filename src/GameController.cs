@@ -135,19 +135,19 @@ public class GameController : MonoBehaviour {
                 // Tower one is always unlocked.
                 gui.UnlockedTowers.Add(true);   
                 // second gun  
-                bool unlock = ((((scores[0] + scores[1]) * 0.5f) > 75 || vidTwoWatched) ? true:false);
+                bool unlock = ((scores[0] + scores[1]) * 0.5f) > 75 || vidTwoWatched;
                 gui.UnlockedTowers.Add(unlock);                  
                 // third gun   
-                unlock = (((((scores[2] + scores[3]) * 0.5f) > 75) || vidThreeWatched)? true : false);
+                unlock = ((scores[2] + scores[3]) * 0.5f) > 75 || vidThreeWatched;
                 gui.UnlockedTowers.Add(unlock);     
                 // fourth gun  
-                unlock = (((((scores[4] + scores[5]) * 0.5f) > 75) || vidFourWatched) ? true : false);
+                unlock = ((scores[4] + scores[5]) * 0.5f) > 75 || vidFourWatched;
                 gui.UnlockedTowers.Add(unlock);
                 //fifth gun
-                unlock = (((((scores[6] + scores[7]) * 0.5f) > 75) || vidFiveWatched) ? true : false);
+                unlock = ((scores[6] + scores[7]) * 0.5f) > 75 || vidFiveWatched;
                 gui.UnlockedTowers.Add(unlock);
                 //sixth gun
-                unlock = (((((scores[8] + scores[9]) * 0.5f) > 75) || vidSixWatched) ? true : false);
+                unlock = ((scores[8] + scores[9]) * 0.5f) > 75 || vidSixWatched;
                 gui.UnlockedTowers.Add(unlock);
             }
         }

@@ -16,8 +16,8 @@ public class UseOrGetCharge : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        chargesText = (GetCharges)FindObjectOfType(typeof(GetCharges));
-        gui = (GUIScript)FindObjectOfType(typeof(GUIScript));
+        chargesText = FindObjectOfType<GetCharges>();
+        gui = FindObjectOfType<GUIScript>();
     }
 
     /// <summary>

@@ -46,11 +46,6 @@ namespace UnityEngine
             foreach (Component c in Host.SceneComponents()) if (c is T t) return t;
             return null;
         }
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Component c in Host.SceneComponents()) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var found = new List<T>();
