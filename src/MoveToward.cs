@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class MoveToward : MonoBehaviour {
 
-    private CameraPan t;
+    private CameraPan cameraPan;
     private Transform target;
     public float speed;
 
     void Start () {
-        t = FindObjectOfType<CameraPan>();
-        target = t.transform;
+        cameraPan = FindObjectOfType<CameraPan>();
+        target = cameraPan.transform;
         // Moves the camera onto this object at start.
         target.position = transform.position;
     }

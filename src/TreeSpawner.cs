@@ -31,19 +31,19 @@ public class TreeSpawner : MonoBehaviour
         {
                     print("meow");
                     //place them randomly in a square around the spawner
-                    float tempRange = Random.Range(-rangeOfSpawnArea, rangeOfSpawnArea);
-                    float tempRange2 = Random.Range(-rangeOfSpawnArea, rangeOfSpawnArea);
-                    Vector3 pos = new Vector3(transform.position.x + tempRange, 0, transform.position.z + tempRange2);
-                    GameObject temp = Instantiate(tree);
+                    float xOffset = Random.Range(-rangeOfSpawnArea, rangeOfSpawnArea);
+                    float zOffset = Random.Range(-rangeOfSpawnArea, rangeOfSpawnArea);
+                    Vector3 pos = new Vector3(transform.position.x + xOffset, 0, transform.position.z + zOffset);
+                    GameObject newTree = Instantiate(tree);
                     // Each tree is turned another 90 degrees, so rotations cycle through four
                     // headings.
-                    temp.transform.Rotate(0, 90 * i, 0);
-                    temp.transform.position = pos;
+                    newTree.transform.Rotate(0, 90 * i, 0);
+                    newTree.transform.position = pos;
                     // Scale grows by a factor between 1 and 1.5.
-                    temp.transform.localScale *= (Random.value*.5f) + 1f;
+                    newTree.transform.localScale *= (Random.value*.5f) + 1f;
                     // Parenting to the spawner is what lets the clear step find and remove the
                     // trees.
-                    temp.transform.SetParent(transform);
+                    newTree.transform.SetParent(transform);
                 }
             // Setting this flag limits spawning to one run until it is reset.
             hasSpawned = true;

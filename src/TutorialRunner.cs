@@ -258,13 +258,13 @@ public class TutorialRunner : MonoBehaviour
             {
                 arrows[i].SetActive(true);//turn it on
                 //set and modify its position to our buttons
-                RectTransform temp = arrows[i].GetComponent<RectTransform>();
+                RectTransform arrowRect = arrows[i].GetComponent<RectTransform>();
                 // targets is indexed together with arrows and must be at least as long.
-                RectTransform buttonTemp = targets[i].GetComponent<RectTransform>();
-                temp.transform.position = targets[i].transform.position;
+                RectTransform targetRect = targets[i].GetComponent<RectTransform>();
+                arrowRect.transform.position = targets[i].transform.position;
                 // The arrow is sized to twice the target button, so a 100 by 40 button gives a 200
                 // by 80 arrow.
-                temp.sizeDelta = new Vector2(2 * buttonTemp.rect.size.x, 2 * buttonTemp.rect.size.y);
+                arrowRect.sizeDelta = new Vector2(2 * targetRect.rect.size.x, 2 * targetRect.rect.size.y);
 
 
             }

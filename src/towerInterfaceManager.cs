@@ -49,10 +49,9 @@ public class towerInterfaceManager : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Touch[] tempc = Input.touches;
 		// Either a mouse press this frame or exactly one finger on screen; two or more fingers
 		// never start a selection.
-		if (Input.GetMouseButtonDown (0) || tempc.Length == 1) 
+		if (Input.GetMouseButtonDown (0) || Input.touches.Length == 1) 
 		{
 			if(Time.time-lastSelectTime>selectDelay){
 				lastSelectTime = Time.time;
@@ -174,7 +173,7 @@ public class towerInterfaceManager : MonoBehaviour
 	public void ConfirmTowerPlacement(){
 		if (GUIScript.towerBought != null && GUIScript.state == 2) {
 
-			CombatTower temp = GUIScript.towerBought.GetComponent<CombatTower>();
+			CombatTower placedTower = GUIScript.towerBought.GetComponent<CombatTower>();
 			//Handles LineRenderer color changes which were in Update somewhere else before
 			if(GUIScript.selectedTower == 4 || GUIScript.selectedTower == 3){
 				tempColor = new Color32(255,0,0,255);
@@ -190,12 +189,11 @@ public class towerInterfaceManager : MonoBehaviour
 			}
 			GUIScript.towerBought.GetComponentInChildren<LineRenderer> ().SetColors (lineColor, lineColor);
 
-			temp.state = 1;
-			temp.creationTime = Time.time;
+			placedTower.state = 1;
+			placedTower.creationTime = Time.time;
 			GUIScript.towerBought.GetComponent<GridSnapper>().enabled = true;
 			if(GUIScript.towerBought.GetComponent<Rigidbody>() != null){
-				Rigidbody tempc = GUIScript.towerBought.GetComponent<Rigidbody> ();
-				Destroy(tempc);
+				Destroy(GUIScript.towerBought.GetComponent<Rigidbody> ());
 			}
 
 			hasSelectedTower = false;
